@@ -76,7 +76,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component>();
-		internal bool active = true;
+		public bool activeSelf { get; private set; } = true;
 
 		/// <summary>
 		/// A new object goes into the current scene, with its Transform.
@@ -106,11 +106,11 @@ namespace UnityEngine {
 		}
 
 		public void SetActive(bool value) {
-			active = value;
+			activeSelf = value;
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) {
-			return SceneManager.objects.Find(o => o.active && o.tag == tag);
+			return SceneManager.objects.Find(o => o.activeSelf && o.tag == tag);
 		}
 	}
 
