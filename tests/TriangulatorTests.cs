@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 public class TriangulatorTests {
-	// An arrow head with one reflex corner, counter-clockwise; area 1.
+	// An arrow head, counter-clockwise, area 1; the first corner's triangle holds the reflex corner.
 	static readonly Vector2[] arrow = {
-		new Vector2(0, 0), new Vector2(2, 1), new Vector2(0, 2), new Vector2(1, 1)
+		new Vector2(2, 1), new Vector2(0, 2), new Vector2(1, 1), new Vector2(0, 0)
 	};
 
 	[Theory]
