@@ -55,6 +55,8 @@ public class FaceTracking : MonoBehaviour {
 		if (faceAnalyzer == null)
 		{
 			Debug.LogError("PXCSenseManager.QueryFace");    
+			OnDisable();
+			return;
 		}
 
 
@@ -192,8 +194,8 @@ public class FaceTracking : MonoBehaviour {
     }
 
     /// <summary>
-    /// The face module came from psm, so it is released before psm. Start also calls this when Init
-    /// fails.
+    /// The face module came from psm, so it is released before psm. Start also calls this when
+    /// QueryFace or Init fails.
     /// </summary>
     void OnDisable()
     {

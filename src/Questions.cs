@@ -190,12 +190,12 @@ public class Questions : MonoBehaviour {
 			if (lBreaking) {
 				llQuestion.transform.position = new Vector3(llQuestion.transform.position.x, llQuestion.transform.position.y - answersFallingSpeed * Time.deltaTime, llQuestion.transform.position.z);
 				lrQuestion.transform.position = new Vector3(lrQuestion.transform.position.x, lrQuestion.transform.position.y - answersFallingSpeed * Time.deltaTime, lrQuestion.transform.position.z);
-				// Once a falling half drops below the floor, both halves return to the card
-				// position with their tilt restored and are hidden for reuse.
+				// Once a falling half drops below the floor, both halves return beside the card
+				// with their offset and tilt restored and are hidden for reuse.
 				if(llQuestion.transform.position.y < -1.99f) {
 					lBreaking = false;
-					llQuestion.transform.position = lQuestion.transform.position;
-					lrQuestion.transform.position = lQuestion.transform.position;
+					llQuestion.transform.position = new Vector3(lQuestion.transform.position.x - answersFallingDist, lQuestion.transform.position.y, lQuestion.transform.position.z);
+					lrQuestion.transform.position = new Vector3(lQuestion.transform.position.x + answersFallingDist, lQuestion.transform.position.y, lQuestion.transform.position.z);
 					
 					llQuestion.transform.rotation = Quaternion.Euler(0, 0, answersFallingRot);
 					lrQuestion.transform.rotation = Quaternion.Euler(0, 0, -answersFallingRot);
@@ -210,8 +210,8 @@ public class Questions : MonoBehaviour {
 				rrQuestion.transform.position = new Vector3(rrQuestion.transform.position.x, rrQuestion.transform.position.y - answersFallingSpeed * Time.deltaTime, rrQuestion.transform.position.z);
 				if(rlQuestion.transform.position.y < -1.99f) {
 					rBreaking = false;
-					rlQuestion.transform.position = rQuestion.transform.position;
-					rrQuestion.transform.position = rQuestion.transform.position;
+					rlQuestion.transform.position = new Vector3(rQuestion.transform.position.x - answersFallingDist, rQuestion.transform.position.y, rQuestion.transform.position.z);
+					rrQuestion.transform.position = new Vector3(rQuestion.transform.position.x + answersFallingDist, rQuestion.transform.position.y, rQuestion.transform.position.z);
 					
 					rlQuestion.transform.rotation = Quaternion.Euler(0, 0, answersFallingRot);
 					rrQuestion.transform.rotation = Quaternion.Euler(0, 0, -answersFallingRot);

@@ -19,8 +19,8 @@ public class SpawnManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Seeds the generator from the truncated first-frame delta.
-		Random.InitState((int)Time.deltaTime);
+		// Seeds the generator from the clock, so each run spawns its own sequence.
+		Random.InitState((int)System.DateTime.Now.Ticks);
 		currentSpawnTime = initialSpawnTime;
 	}
 	
