@@ -13,7 +13,7 @@ public class PlayVideo : MonoBehaviour {
 
 	private void Start()
 	{
-		GetComponent<RawImage>().texture = movie as MovieTexture;
+		GetComponent<RawImage>().texture = movie;
 		audio = GetComponent<AudioSource>();
 		// The movie's audio only plays through an AudioSource, so it is routed here and started
 		// alongside the video.

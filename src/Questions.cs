@@ -291,7 +291,7 @@ public class Questions : MonoBehaviour {
 						if (Input.GetButtonDown("Fire11") && !lDone) {
 							lDone = true;
 							if (leftQAnswers[currentQuestion]) {
-								GameObject a = (GameObject)Instantiate(positveFeedbackSprite);
+								GameObject a = Instantiate(positveFeedbackSprite);
 								a.transform.position = new Vector3(-6.26f, .6800001f, -7);
 								positiveFeedback.Play();
 								lQuestion.GetComponent<SpriteRenderer>().sprite = null;
@@ -309,7 +309,7 @@ public class Questions : MonoBehaviour {
 						} else if (Input.GetButtonDown("Fire12") && !lDone) {
 							lDone = true;
 							if (!leftQAnswers[currentQuestion]) {
-								GameObject a = (GameObject)Instantiate(positveFeedbackSprite);
+								GameObject a = Instantiate(positveFeedbackSprite);
 								a.transform.position = new Vector3(-6.26f, .6800001f, -7);
 								positiveFeedback.Play();
 								lQuestion.GetComponent<SpriteRenderer>().sprite = null;
@@ -329,7 +329,7 @@ public class Questions : MonoBehaviour {
 						if (Input.GetButtonDown("Fire21") && !rDone) {
 							rDone = true;
 							if (rightQAnswers[currentQuestion]) {
-								GameObject a = (GameObject)Instantiate(positveFeedbackSprite);
+								GameObject a = Instantiate(positveFeedbackSprite);
 								a.transform.position = new Vector3(6.84f, .6800001f, -7);
 								positiveFeedback.Play();
 								rQuestion.GetComponent<SpriteRenderer>().sprite = null;
@@ -347,7 +347,7 @@ public class Questions : MonoBehaviour {
 						} else if (Input.GetButtonDown("Fire22") && !rDone) {
 							rDone = true;
 							if (!rightQAnswers[currentQuestion]) {
-								GameObject a = (GameObject)Instantiate(positveFeedbackSprite);
+								GameObject a = Instantiate(positveFeedbackSprite);
 								a.transform.position = new Vector3(6.84f, .6800001f, -7);
 								positiveFeedback.Play();
 								rQuestion.GetComponent<SpriteRenderer>().sprite = null;

@@ -41,15 +41,15 @@ public class SpawnManager : MonoBehaviour {
 			lastTimer = timer;
 
 			switch(_rnd){
-			case 1: GameObject baro = (GameObject)Instantiate(Cane);
+			case 1: GameObject baro = Instantiate(Cane);
 					// Crossing time scales with type: the dog takes 2 s to the center, the
 					// butterfly 1 s, and the duck 1.5 s. The center is at x = 0.
 					baro.GetComponent<Pedestrian>().Initialize(_rnd*2, Random.Range(0, 2) == 0 ? false : true, Random.Range(0, 4), 0, -4.52f);
 					break;
-			case 2:	GameObject farfalla = (GameObject)Instantiate(Farfalla);
+			case 2:	GameObject farfalla = Instantiate(Farfalla);
 					farfalla.GetComponent<Pedestrian>().Initialize(_rnd, Random.Range(0, 2) == 0 ? false : true, Random.Range(0, 4), 0, Random.Range(0, 2) == 0 ? 3.31f : -.36f);
 					break;
-			case 3: GameObject paperino = (GameObject)Instantiate(Papera);
+			case 3: GameObject paperino = Instantiate(Papera);
 					paperino.GetComponent<Pedestrian>().Initialize(_rnd * 1.5f, Random.Range(0, 2) == 0 ? false : true, Random.Range(0, 4), 0, -4);
 					break;
 			}
