@@ -17,7 +17,6 @@ public class BackgroundSwticher : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-        Color LerpColor = CurrentRendering.color;
     }
 
     void FadeToClear(float _FadeSpeed)

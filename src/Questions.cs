@@ -395,8 +395,6 @@ public class Questions : MonoBehaviour {
 			rMatchT = 1;
 		}
 
-		float tMatch = (lMatchT + rMatchT) / 2;
-
 		lMatchScript.GetComponent<BackgroudQuadFader>().SetShiftingPercentage(lMatchT);
 		rMatchScript.GetComponent<BackgroudQuadFader>().SetShiftingPercentage(rMatchT);
 	}
