@@ -42,7 +42,7 @@ public class Questions : MonoBehaviour {
 	public float initialSpawnTime = 3;
 	float currentSpawnTime = 3;
 
-	bool befroreQCountDown = true;
+	bool beforeQCountDown = true;
 
 	int currentQuestion = -1;
 	public float shortTime = 1f;
@@ -223,7 +223,7 @@ public class Questions : MonoBehaviour {
 
 			// Countdown runs in shortTime steps: step 1 is blank, steps 2-4 show 3-2-1, and step 5
 			// opens the next question.
-			if (befroreQCountDown) {
+			if (beforeQCountDown) {
 				if (timer > shortTime) {
 					timer -= shortTime;
 					qCDcounter++;
@@ -252,7 +252,7 @@ public class Questions : MonoBehaviour {
 							lQuestion.GetComponent<SpriteRenderer>().sprite = null;
 							rQuestion.GetComponent<SpriteRenderer>().sprite = null;
 						}
-						befroreQCountDown = false;
+						beforeQCountDown = false;
 					}
 				}
 			} else {
@@ -262,7 +262,7 @@ public class Questions : MonoBehaviour {
 					if (timer > questionTime[currentQuestion]) {
 						timer = 0;
 						QCountDown = false;
-						befroreQCountDown = true;
+						beforeQCountDown = true;
 						if (!lDone || !rDone) {
 							negativeFeedback.Play();
 							if (!lDone) {
